@@ -83,6 +83,7 @@ namespace RALRITIX.CoreLib
 		public string OperateId
 		{
 			get { return _operateId; }
+			internal set { _operateId = value; }
 		}
 
         public DateTime OperateTime
@@ -298,7 +299,8 @@ namespace RALRITIX.CoreLib
 		{
 			if (IsDirty)
 			{
-			string sqlText = "insert into BUSI.OPERATE_RECORD(MEDICAL_EXAM_ID,OPERATE_ID,OPERATE_TIME,DOCT_ID,DOCT_NAME,OPERATE_TYPE_ID,DOCT_DEPT,'Desc',OBJECT_ID) values(:MedicalExamId,:OperateId,:OperateTime,:DoctId,:DoctName,:OperateTypeId,:DoctDept,:Desc,:ObjectId)";
+			obj._medicalExamId = MedicalExamId;
+			string sqlText = "insert into BUSI.OPERATE_RECORD(MEDICAL_EXAM_ID,OPERATE_ID,OPERATE_TIME,DOCT_ID,DOCT_NAME,OPERATE_TYPE_ID,DOCT_DEPT,\"Desc\",OBJECT_ID) values(:MedicalExamId,:OperateId,:OperateTime,:DoctId,:DoctName,:OperateTypeId,:DoctDept,:Desc,:ObjectId)";
 
             DbHelper.ExecuteNonQuery(RALRITIX.UtilitiesLib.Utils.Database.ECGCoreConnection, CommandType.Text, sqlText,
                                        new CustomParam(":MedicalExamId", DbType.String, obj.MedicalExamId),
@@ -321,7 +323,7 @@ namespace RALRITIX.CoreLib
 		{
 			if (IsDirty)
 			{
-			string sqlText = "update BUSI.OPERATE_RECORD set OPERATE_TIME=:OperateTime,DOCT_ID=:DoctId,DOCT_NAME=:DoctName,OPERATE_TYPE_ID=:OperateTypeId,DOCT_DEPT=:DoctDept,'Desc'=:Desc,OBJECT_ID=:ObjectId where MEDICAL_EXAM_ID=:MedicalExamId  and OPERATE_ID=:OperateId  ";
+			string sqlText = "update BUSI.OPERATE_RECORD set OPERATE_TIME=:OperateTime,DOCT_ID=:DoctId,DOCT_NAME=:DoctName,OPERATE_TYPE_ID=:OperateTypeId,DOCT_DEPT=:DoctDept,\"Desc\"=:Desc,OBJECT_ID=:ObjectId where MEDICAL_EXAM_ID=:MedicalExamId  and OPERATE_ID=:OperateId  ";
 
             DbHelper.ExecuteNonQuery(RALRITIX.UtilitiesLib.Utils.Database.ECGCoreConnection, CommandType.Text, sqlText,
 				new CustomParam(":OperateTime", DbType.DateTime, obj.OperateTime),

@@ -91,6 +91,7 @@ namespace RALRITIX.CoreLib.Device
             _deviceDesc = dr.GetString("Device_Desc");
             _deviceForctoy = dr.GetString("device_forctotory");
             _deviceVersion = dr.GetString("Device_Version");
+            _inputCode = dr.GetString("input_code");
             _orderId = dr.GetInt32("Order_id");
         }
         #endregion

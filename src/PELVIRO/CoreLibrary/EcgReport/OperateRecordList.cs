@@ -46,6 +46,7 @@ namespace RALRITIX.CoreLib
             if (!Contains(OperateId))
             {
                 OperateRecord ctsl = OperateRecord.NewOperateRecord();
+                ctsl.OperateId = OperateId;
 
                 Add(ctsl);
             }
@@ -169,7 +170,7 @@ namespace RALRITIX.CoreLib
             using (SafeDataReaderExtend dr = new SafeDataReaderExtend(
                 CslaExtend.Data.DbHelper.ExecuteReader(Database.ECGCoreConnection,  
                     CommandType.Text,
-                    @"select MEDICAL_EXAM_ID,OPERATE_ID,OPERATE_TIME,DOCT_ID,DOCT_NAME,OPERATE_TYPE_ID,DOCT_DEPT,Desc,OBJECT_ID from BUSI.OPERATE_RECORD where MEDICAL_EXAM_ID=:MedicalExamId"
+                    @"select MEDICAL_EXAM_ID,OPERATE_ID,OPERATE_TIME,DOCT_ID,DOCT_NAME,OPERATE_TYPE_ID,DOCT_DEPT,""Desc"",OBJECT_ID from BUSI.OPERATE_RECORD where MEDICAL_EXAM_ID=:MedicalExamId"
                     , new CslaExtend.Data.CustomParam(":MedicalExamId", DbType.String, criteria.MedicalExamId))))
             {
                 this.RaiseListChangedEvents = false;
@@ -179,6 +180,12 @@ namespace RALRITIX.CoreLib
                 }
                 this.RaiseListChangedEvents = true;
             }
+        }
+        private void DataPortal_Delete(Criteria criteria)
+        {
+            CslaExtend.Data.DbHelper.ExecuteNonQuery(Database.ECGCoreConnection, CommandType.Text,
+                @"delete from BUSI.OPERATE_RECORD where MEDICAL_EXAM_ID=:MedicalExamId",
+                new CslaExtend.Data.CustomParam(":MedicalExamId", DbType.String, criteria.MedicalExamId));
         }
         public void MarkOldAll()
         {

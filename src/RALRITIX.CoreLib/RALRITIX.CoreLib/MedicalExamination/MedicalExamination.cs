@@ -297,7 +297,7 @@ namespace RALRITIX.CoreLib
             new CslaExtend.Data.CustomParam("DeviceId", DbType.String, _deviceId),
             new CslaExtend.Data.CustomParam("DeviceType", DbType.String, _deviceType),
             new CslaExtend.Data.CustomParam("ShareStatus", DbType.Int32, _shareStatus),
-            new CslaExtend.Data.CustomParam("ChangeTime", DbType.DateTime, _changeTime),
+            new CslaExtend.Data.CustomParam("ChangeTime", DbType.DateTime, _changeTime.DBValue),
             new CslaExtend.Data.CustomParam("ExaminationStatus", DbType.Int32, _examinationStatus));
                 MarkOld();
             }
