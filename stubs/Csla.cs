@@ -35,7 +35,7 @@ namespace Csla
     {
     }
 
-    /// <summary>Editable list of child objects; a removed child goes to DeletedList marked deleted.</summary>
+    /// <summary>Editable list of child objects; a removed child goes to DeletedList, dirty, to be deleted on save.</summary>
     [Serializable]
     public abstract class BusinessListBase<T, C> : BindingList<C> where T : BusinessListBase<T, C> where C : Core.BusinessBase
     {
@@ -167,7 +167,6 @@ namespace Csla.Core
     {
         private bool _isNew = true;
         private bool _isDirty = true;
-        private bool _isDeleted;
 
         protected BusinessBase()
         {
@@ -183,11 +182,6 @@ namespace Csla.Core
         public bool IsNew
         {
             get { return _isNew; }
-        }
-
-        public bool IsDeleted
-        {
-            get { return _isDeleted; }
         }
 
         public virtual bool IsDirty
@@ -224,13 +218,11 @@ namespace Csla.Core
         protected internal void MarkNew()
         {
             _isNew = true;
-            _isDeleted = false;
             _isDirty = true;
         }
 
         internal void MarkDeleted()
         {
-            _isDeleted = true;
             _isDirty = true;
         }
 
