@@ -30,7 +30,10 @@ namespace RALRITIX.CoreLib.Tests
             exam.ShareStatus = 1;
             exam.ChangeTimeString = "2024-05-01 10:30:00";
             exam.ExaminationStatus = 2;
-            exam.UpdateAsServer("E7");
+            // 预约库另在一处:新记录仍存入心电核心库
+            Environment.SetEnvironmentVariable("AppointmentConnection", "Host=localhost;Database=appointment");
+            try { exam.UpdateAsServer("E7"); }
+            finally { Environment.SetEnvironmentVariable("AppointmentConnection", null); }
             Assert.True(MedicalExamination.ExsitMedicalExamination("E7"));
 
             MedicalExamination read = MedicalExamination.GetMedicalExamination("E7");

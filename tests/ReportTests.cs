@@ -75,13 +75,16 @@ namespace RALRITIX.CoreLib.Tests
             Db.Run("delete from busi.doct; insert into busi.doct values " +
                    "('d1', 'Li', 'Medicine', 'E1', '1000', null, '2', '2024-01-10'), ('d1', 'Li', 'Medicine', 'E2', '1001', '1000', '2', '2024-06-10'), " +
                    "('d1', 'Li', 'Medicine', 'E3', '2000', null, '2', '2024-06-10'), ('d1', 'Li', 'Medicine', 'E1', '1000', null, '5', '2024-06-11'), " +
+                   "('d1', 'Li', 'Medicine', 'E6', '2000', null, '6', '2024-01-12'), " +
                    "('d2', 'Wu', 'Surgery', 'E4', '4000', null, '2', '2024-01-10'), ('d2', 'Wu', 'Surgery', 'E5', '3000', null, '6', '2024-06-10')");
             DoctReadList all = DoctReadList.GetDoctReadList("");
-            Assert.Equal(new[] { "Li:2:1:0:0:3:1:1", "Wu:0:0:0:1:1:1:0" },
+            Assert.Equal(new[] { "Li:2:1:0:0:3:2:1", "Wu:0:0:0:1:1:1:0" },
                 all.Select(d => string.Join(":", d.TrueName, d.CountEcg, d.CountHotler, d.CountCase, d.CountAbp, d.CountSum, d.DiagnoseCount, d.DiagnoseEcg)));
             Assert.Equal(1, all.Last().DiagnoseCases);
 
             DoctReadList span = DoctReadList.GetDoctReadList(" and tt.operate_time>='2024-03-01'");
+            Assert.Equal(new[] { "Li:1:0:0:0:1", "Wu:0:0:1:0:1" },
+                span.Select(d => string.Join(":", d.TrueName, d.DiagnoseEcg, d.DiagnoseHotler, d.DiagnoseCases, d.DiagnoseAbp, d.DiagnoseCount)));
             DataTable table = span.GetDataTable(span);
             Assert.Equal(new[] { "医师编号", "医师姓名", "科室名称", "静息心电", "运动平板", "运动心电", "动态血压", "检查人数" },
                 table.Columns.Cast<DataColumn>().Select(c => c.ColumnName));

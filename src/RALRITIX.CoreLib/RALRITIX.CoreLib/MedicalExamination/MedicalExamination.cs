@@ -290,7 +290,7 @@ namespace RALRITIX.CoreLib
         {
             if (IsDirty)
             {
-                DbHelper.ExecuteNonQuery(UtilitiesLib.Utils.Database.AppointmentConnection, CommandType.Text,
+                DbHelper.ExecuteNonQuery(UtilitiesLib.Utils.Database.ECGCoreConnection, CommandType.Text,
                                       "insert into BUSI.medical_examination(MEDICAL_EXAM_ID,PATIENT_ID,DEVICE_ID,DEVICE_TYPE,SHARE_STATUS,CHANGE_TIME,EXAMINATION_STATUS) values (:MedicalExamId,:PatientId,:DeviceId,:DeviceType,:ShareStatus,:ChangeTime,:ExaminationStatus)",
                       new CslaExtend.Data.CustomParam("MedicalExamId", DbType.String, _medicalExamId),
             new CslaExtend.Data.CustomParam("PatientId", DbType.String, _patientId),
