@@ -85,7 +85,7 @@ namespace RALRITIX.CoreLib.Apply
         /// </summary>
         /// <param name="dr"><see cref="SafeDataReaderExtend"/>实例包含申请数据</param>
         /// <returns>ApplyRead 申请信息对象</returns>
-        public static ApplyRead GetDeviceRead(SafeDataReaderExtend dr)
+        public static ApplyRead GetApplyRead(SafeDataReaderExtend dr)
         {
             return new ApplyRead(dr);
         }

@@ -50,7 +50,7 @@ namespace RALRITIX.CoreLib.Apply
                 IsReadOnly = false;
                 while (dr.Read())
                 {
-                    Add(ApplyRead.GetDeviceRead(dr));
+                    Add(ApplyRead.GetApplyRead(dr));
                 }
                 IsReadOnly = true;
             }

@@ -26,7 +26,7 @@ namespace RALRITIX.CoreLib.Diagnosis
         private string _hr;
         private string _qt;
         private string _p;
-        private string _medical_exam_id;
+        private string _medicalExamId;
         protected override object GetIdValue()
         {
             return _doctName;
@@ -118,7 +118,7 @@ namespace RALRITIX.CoreLib.Diagnosis
 
         public string MedicalExamId
         {
-            get { return _medical_exam_id; }
+            get { return _medicalExamId; }
         }
 
 
@@ -145,7 +145,7 @@ namespace RALRITIX.CoreLib.Diagnosis
             this._hr = dr.GetString("HR");
             this._qt = dr.GetString("QT");
             this._p = dr.GetString("P");
-            this._medical_exam_id = dr.GetString("medical_exam_id");
+            this._medicalExamId = dr.GetString("medical_exam_id");
 
         }
     }
