@@ -221,29 +221,29 @@ namespace RALRITIX.CoreLib
 			ValidationRules.AddRule(CommonRules.StringRequired, "MedicalExamId");
 			//字符串最大长度（32）
 			ValidationRules.AddRule(CommonRules.StringMaxLength,
-				new CommonRules.MaxLengthRuleArgs("MedicalExamId", (int)32));
+				new CommonRules.MaxLengthRuleArgs("MedicalExamId", 32));
 			//字符串必填规则
 			ValidationRules.AddRule(CommonRules.StringRequired, "OperateId");
 			//字符串最大长度（32）
 			ValidationRules.AddRule(CommonRules.StringMaxLength,
-				new CommonRules.MaxLengthRuleArgs("OperateId", (int)32));
+				new CommonRules.MaxLengthRuleArgs("OperateId", 32));
 			//字符串最大长度（32）
 			ValidationRules.AddRule(CommonRules.StringMaxLength,
-				new CommonRules.MaxLengthRuleArgs("DoctId", (int)32));
+				new CommonRules.MaxLengthRuleArgs("DoctId", 32));
 			ValidationRules.AddRule(CommonRules.StringMaxLength,
-				new CommonRules.MaxLengthRuleArgs("DoctName", (int)32));
+				new CommonRules.MaxLengthRuleArgs("DoctName", 32));
 			//字符串最大长度（20）
 			ValidationRules.AddRule(CommonRules.StringMaxLength,
-				new CommonRules.MaxLengthRuleArgs("OperateTypeId", (int)20));
+				new CommonRules.MaxLengthRuleArgs("OperateTypeId", 20));
 			//字符串最大长度（32）
 			ValidationRules.AddRule(CommonRules.StringMaxLength,
-				new CommonRules.MaxLengthRuleArgs("DoctDept", (int)32));
+				new CommonRules.MaxLengthRuleArgs("DoctDept", 32));
 			//字符串最大长度（256）
 			ValidationRules.AddRule(CommonRules.StringMaxLength,
-				new CommonRules.MaxLengthRuleArgs("Desc", (int)256));
+				new CommonRules.MaxLengthRuleArgs("Desc", 256));
 			//字符串最大长度（32）
 			ValidationRules.AddRule(CommonRules.StringMaxLength,
-				new CommonRules.MaxLengthRuleArgs("ObjectId", (int)32));
+				new CommonRules.MaxLengthRuleArgs("ObjectId", 32));
 		}
 
         #endregion //验证

@@ -91,20 +91,17 @@ namespace RALRITIX.CoreLib.Apply
 
             public Criteria(string @where)
             {
-
-                string whereTemp = @where;
-
-                if (whereTemp.Contains("o.operate_time"))
+                if (@where.Contains("o.operate_time"))
                 {
                     
                     int index = @where.IndexOf("o.operate_time");
                     //前一个and
-                    deptName = whereTemp.Substring(0,index-4);
+                    deptName = @where.Substring(0,index-4);
                     //后一个and
-                    this.where = whereTemp.Substring(index - 4); 
+                    this.where = @where.Substring(index - 4); 
                 }
                 else {
-                    this.deptName = whereTemp;
+                    this.deptName = @where;
                 }
             }
         }

@@ -33,7 +33,7 @@ namespace RALRITIX.CoreLib.Doct
         // called to retrieve not-undoable list data
         private void DataPortal_Fetch(Criteria criteria)
         {
-            if (string.IsNullOrEmpty(criteria.Where.ToString()))
+            if (string.IsNullOrEmpty(criteria.Where))
             {
                 using (SafeDataReaderExtend dr = new SafeDataReaderExtend(CslaExtend.Data.DbHelper.ExecuteReader(Database.DictMaintConnection, CommandType.StoredProcedure, @"busi.get_viewdoctcount")))
                 {
